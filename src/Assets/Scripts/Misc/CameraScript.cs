@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraScript : MonoBehaviour
+{
+	
+
+	void Start ()
+	{
+
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MMSettingsButtonScript : MonoBehaviour {
+
+
+	public MainMenuScript mainMenuScript;
+
+
+	void OnMouseDown() {
+
+		mainMenuScript.PressedSettings();
+			
+	}
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MusicButtonScript : MonoBehaviour {
+
+	public MainMenuScript mainMenuScript;
+	
+	void OnMouseDown() {
+		
+		mainMenuScript.PressedMusic();
+		
+	}
+}

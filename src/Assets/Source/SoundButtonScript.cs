@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SoundButtonScript : MonoBehaviour {
+
+	public MainMenuScript mainMenuScript;
+
+
+
+	void OnMouseDown() {
+		
+		mainMenuScript.PressedSound();
+		
+	}
+}

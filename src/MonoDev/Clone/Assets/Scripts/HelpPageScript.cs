@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class HelpPageScript : MonoBehaviour {
+    bool bWillDestruct;
+
+	// Use this for initialization
+	void Start () {
+        
+	}
+    void OnMouseDown()
+    {
+        SlideOut();
+        GameObject.Find("GUI_MainMenu").GetComponent<MainMenuScript>().EnableButtons();
+    }
+
+    public void SlideIn()
+    {
+    }
+    void SlideOut()
+    {
+        animation.Play("HelpPageOut");
+        bWillDestruct = true;
+    }
+	// Update is called once per frame
+	void Update () {
+        if(bWillDestruct && !animation.isPlaying)
+        {
+            Destroy(gameObject);
+        }
+
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class NoButtonScript : MonoBehaviour {
+    public QuitPromptScript quitPromptScript;
+
+	void OnMouseDown()
+    {
+        quitPromptScript.PressedNo();
+    }
+}

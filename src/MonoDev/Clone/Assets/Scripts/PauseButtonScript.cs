@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PauseButtonScript : MonoBehaviour {
+    public HUDScript hudScript;
+
+	void OnMouseDown()
+    {
+        hudScript.PressedPause();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PHelpButtonScript : MonoBehaviour {
+    public PauseMenuScript pauseMenuScript;
+	void OnMouseDown()
+    {
+        pauseMenuScript.PressedHelp();
+    }
+}

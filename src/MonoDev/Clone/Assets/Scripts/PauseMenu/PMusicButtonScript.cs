@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PMusicButtonScript : MonoBehaviour {
+    public PauseMenuScript pauseMenuScript;
+	void OnMouseDown()
+    {
+        pauseMenuScript.PressedMusic();
+    }
+}

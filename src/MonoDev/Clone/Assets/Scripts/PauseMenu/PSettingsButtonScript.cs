@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PSettingsButtonScript : MonoBehaviour {
+    public PauseMenuScript pauseMenuScript;
+	void OnMouseDown()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PSoundButtonScript : MonoBehaviour {
+    public PauseMenuScript pauseMenuScript;
+	void OnMouseDown()
+    {
+        pauseMenuScript.PressedSound();
+    }
+}

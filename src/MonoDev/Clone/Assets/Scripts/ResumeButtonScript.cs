@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ResumeButtonScript : MonoBehaviour {
+    public PauseMenuScript pauseMenuScript;
+	void OnMouseDown()
+    {
+        pauseMenuScript.PressedResume();
+    }
+}

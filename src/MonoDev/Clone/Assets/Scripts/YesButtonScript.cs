@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class YesButtonScript : MonoBehaviour {
+    public QuitPromptScript quitPromptScript;
+	void OnMouseDown()
+    {
+        quitPromptScript.PressedYes();
+    }
+}
