@@ -27,7 +27,7 @@ public class SpawnerBrick2Script : BrickScript
             Debug.LogError("forgot to connect spawnerBrick1 prefab to SpawnerBrick2");
         }
     }
-    void OnCollisionEnter(Collision col)
+    void OnCollisionEnter2D(Collision2D col)
     {
         if (unhit)
         {

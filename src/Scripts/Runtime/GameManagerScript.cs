@@ -245,7 +245,7 @@ public class GameManagerScript : MonoBehaviour {
 
 	public void SaveGame()
 	{
-		if (PlayerPrefs.GetInt("unlockedStage" + GetCurrentStage()) != 1) {
+		if (PlayerPrefs.GetInt("clearedStage" + GetCurrentStage()) != 1) {
 			PlayerPrefs.SetInt ("S_exists", 1);
 
 			PlayerPrefs.SetInt ("S_score", GetCurrentScore ());
@@ -372,7 +372,7 @@ public class GameManagerScript : MonoBehaviour {
 					Debug.Log("unlocked level " + GetCurrentStage() + "-" + t.ToString().PadLeft(2,'0'));
 			}
 				PlayerPrefs.SetInt("unlocked" + tempStage + "-01",1);
-			PlayerPrefs.SetInt("unlockedStage" + GetCurrentStage(),1);
+			PlayerPrefs.SetInt("clearedStage" + GetCurrentStage(),1);
 			ReturnToLevelSelect (GetCurrentStage ());
 		}
 		return true;
