@@ -150,6 +150,7 @@ namespace UnityEngine
 				parentTransform = value;
 				if (!ReferenceEquals (value, null)) value.children.Add (this);
 				position = p;
+				if (!ReferenceEquals (value, null) && value.gameObject.prefab) Engine.Prefab (gameObject);
 			}
 		}
 
