@@ -68,6 +68,7 @@ namespace UnityEngine
 			frameCount = 0;
 			quit = false;
 			hovered = null;
+			GoogleMobileAds.Api.BannerView.showing = false;
 			Build (scene);
 		}
 
