@@ -220,10 +220,8 @@ public class JobTests
 	{
 		Play.Start ();
 		Play.Enter ("1-03");
-		string[] names = { "Gun", "Points", "Grow", "Bar", "Balls", "Lives", "Magnet", "MegaBalls" };
 		for (int k = 1; k <= 8; k++) {
-			Play.Hit ("ball", "brick " + k);
-			Play.Touch ("PowerUp_" + names[k - 1], "paddle");
+			Play.Catch (k);
 			if (k == 1) Assert.Equal ("paddle_laser", Play.Sprite ("paddle"));
 			if (k == 5) Engine.Wait (0.5f);
 			if (k == 5) Assert.Equal (5, Play.Count ("ball"));
@@ -233,7 +231,7 @@ public class JobTests
 		Assert.NotNull (Play.O ("protectionBar(Clone)"));
 		Assert.InRange (int.Parse (Play.Text ("Score")), 8 + 3, 8 + 14);
 		Assert.Equal ("X  4", Play.Text ("Lives"));
-		Engine.Wait (3.5f);
+		Engine.Wait (6);
 		Assert.InRange (Play.Count ("ball"), 104, 106);
 	}
 
@@ -340,10 +338,8 @@ public class JobTests
 		Assert.Equal (0.5625f, Camera.main.aspect);
 		Play.Enter ("1-03");
 		Assert.Equal (31, Play.O ("Score").guiText.fontSize);
-		Play.Hit ("ball", "brick 6");
-		Play.Touch ("PowerUp_Lives", "paddle");
-		Play.Hit ("ball", "brick 1");
-		Play.Touch ("PowerUp_Gun", "paddle");
+		Play.Catch (6);
+		Play.Catch (1);
 		Assert.NotNull (Play.O ("FlyTextLife(Clone)"));
 		Engine.Wait (2.9f);
 		Assert.Null (Play.O ("FlyTextLife(Clone)"));

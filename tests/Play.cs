@@ -49,6 +49,13 @@ static class Play
 	public static void Hit (string a, string b) { Engine.Hit (O (a), O (b)); }
 	public static void Touch (string a, string b) { Engine.Touch (O (a), O (b)); }
 
+	// In 1-03, brick k drops power-up k-1 and the paddle catches it.
+	public static void Catch (int k)
+	{
+		Hit ("ball", "brick " + k);
+		Touch ("PowerUp_" + new[] { "Gun", "Points", "Grow", "Bar", "Balls", "Lives", "Magnet", "MegaBalls", "LightningGun" }[k - 1], "paddle");
+	}
+
 	// the object's line of the screen listing
 	public static string Shows (string name)
 	{
