@@ -39,7 +39,7 @@ public static class Program
 		case "press": Engine.Press (w[1]); break;
 		case "click":
 			if (Engine.Find (w[1])) Engine.Click (Engine.Find (w[1]));
-			else Engine.ClickLabel (w[1]);
+			else if (!Engine.ClickLabel (w[1])) Console.WriteLine ("no such object: " + w[1]);
 			break;
 		case "axis":
 			if (float.TryParse (w[2], out number)) Engine.Axis (w[1], number);

@@ -130,14 +130,16 @@ namespace UnityEngine
 			Frame ();
 		}
 
-		// A click on a label that the game draws with GUILayout.Button.
-		public static void ClickLabel (string label)
+		// A click on a label that the game draws with GUILayout.Button; false if none shows that label.
+		public static bool ClickLabel (string label)
 		{
+			if (!labels.Contains (label)) return false;
 			clickedLabel = label;
 			Input.mouseDown = true;
 			Frame ();
 			Input.mouseUp = true;
 			Frame ();
+			return true;
 		}
 
 		public static void Press (string button)
