@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 // The start: plays the engine's part. It loads the saved settings, opens MainMenu and prints the screen,
@@ -42,11 +43,11 @@ public static class Program
 			else if (!Engine.ClickLabel (w[1])) Console.WriteLine ("no such object: " + w[1]);
 			break;
 		case "axis":
-			if (float.TryParse (w[2], out number)) Engine.Axis (w[1], number);
+			if (float.TryParse (w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) Engine.Axis (w[1], number);
 			else Console.WriteLine ("not a number: " + w[2]);
 			break;
 		case "wait":
-			if (float.TryParse (w[1], out number)) Engine.Wait (number);
+			if (float.TryParse (w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) Engine.Wait (number);
 			else Console.WriteLine ("not a number: " + w[1]);
 			break;
 		default:

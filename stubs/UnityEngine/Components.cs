@@ -32,11 +32,9 @@ namespace UnityEngine
 		}
 	}
 
-	// An animation clip or trigger may carry an event: the method that it sends to its object when it plays.
 	public class Animation : Component
 	{
 		const float clipLength = 0.5f;
-		public Dictionary<string, string> events = new Dictionary<string, string> ();
 		string last;
 		float playedAt;
 
@@ -46,12 +44,12 @@ namespace UnityEngine
 		{
 			last = animation;
 			playedAt = Time.time;
-			Engine.PlayEvent (this, events, animation);
 		}
 
 		internal override string Describe () { return last == null ? null : "animation " + last; }
 	}
 
+	// A trigger may carry an event: the method that it sends to its object when it plays, as an animation clip does.
 	public class Animator : Component
 	{
 		public Dictionary<string, string> events = new Dictionary<string, string> ();
@@ -61,7 +59,8 @@ namespace UnityEngine
 		public void SetTrigger (string name)
 		{
 			last = name;
-			Engine.PlayEvent (this, events, name);
+			string method;
+			if (events.TryGetValue (name, out method)) Engine.SendToObject (gameObject, method);
 		}
 
 		public void SetFloat (string name, float value) { floats[name] = value; }

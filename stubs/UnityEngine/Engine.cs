@@ -362,15 +362,9 @@ namespace UnityEngine
 					if (mb.started && mb.enabled && !mb.Dead) Send (mb, message);
 		}
 
-		static void SendToObject (GameObject go, string message, params object[] args)
+		internal static void SendToObject (GameObject go, string message, params object[] args)
 		{
 			foreach (Component c in go.components.ToList ()) Send (c, message, args);
-		}
-
-		internal static void PlayEvent (Component c, Dictionary<string, string> events, string clip)
-		{
-			string method;
-			if (events.TryGetValue (clip, out method)) SendToObject (c.gameObject, method);
 		}
 
 		// The message goes to the most derived declaration of that name, at any access level, with or
