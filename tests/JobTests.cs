@@ -280,6 +280,19 @@ public class JobTests
 	}
 
 	[Fact]
+	public void ClosingThePauseMenusHelpPageHandsBackToThePauseMenu ()
+	{
+		Play.Start ();
+		Play.Enter ("1-01");
+		Play.Click ("PauseButton", "Help");
+		Assert.Equal ("", Play.Log (() => Play.Click ("GUI_HelpPage", "Resume")));
+		Assert.Equal (1f, Time.timeScale);
+		Assert.Null (Play.O ("GUI_PauseMenu"));
+		Engine.Wait (1f);
+		Assert.Null (Play.O ("GUI_HelpPage"));
+	}
+
+	[Fact]
 	public void ResumeLoadsTheSavedGameAndDoesNothingWithoutOne ()
 	{
 		Play.Start ();

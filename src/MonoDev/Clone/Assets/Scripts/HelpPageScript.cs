@@ -10,7 +10,10 @@ public class HelpPageScript : MonoBehaviour {
     void OnMouseDown()
     {
         SlideOut();
-        GameObject.Find("GUI_MainMenu").GetComponent<MainMenuScript>().EnableButtons();
+        if (GameObject.Find("GUI_MainMenu") != null)
+            GameObject.Find("GUI_MainMenu").GetComponent<MainMenuScript>().EnableButtons();
+        else
+            GameObject.Find("GUI_PauseMenu").GetComponent<PauseMenuScript>().EnableButtons();
     }
 
     public void SlideIn()
