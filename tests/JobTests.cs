@@ -314,6 +314,27 @@ public class JobTests
 	}
 
 	[Fact]
+	public void ReloadAfterAResumedGameIsLostRestartsTheSavedLevelsSection ()
+	{
+		Play.Start ();
+		PlayerPrefs.SetInt ("S_exists", 1);
+		PlayerPrefs.SetInt ("S_score", 40);
+		PlayerPrefs.SetInt ("S_lives", 1);
+		PlayerPrefs.SetString ("S_level", "1-07");
+		PlayerPrefs.SetString ("S_stage", "1");
+		PlayerPrefs.SetInt ("unlocked1-07", 1);
+		Play.Start (true);
+		Play.Click ("Resume");
+		Engine.Wait (1.1f);
+		Play.Touch ("ball", "KillZone");
+		Engine.Wait (2f);
+		Play.Click ("Reload");
+		Engine.Wait (1.1f);
+		Assert.Equal ("1-06", Application.loadedLevelName);
+		Assert.Equal ("X  3", Play.Text ("Lives"));
+	}
+
+	[Fact]
 	public void TheBannerShowsBackAtTheMainMenuAndInterstitialsWaitForTheirTurn ()
 	{
 		Play.Start ();

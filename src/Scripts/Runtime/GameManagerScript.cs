@@ -285,6 +285,7 @@ public class GameManagerScript : MonoBehaviour {
 			score = S_score;
 
 			SetStage (S_stage);
+			SetCurrentSection (((int.Parse(""+level[2]+level[3]) + 4) / 5).ToString ());
 			ClearSaveGame ();
 			LoadLevel (level);
 		}
