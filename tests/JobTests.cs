@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -250,6 +251,8 @@ public class JobTests
 		Assert.False (Play.Get<TouchPadScript> ("TouchPad").enabled);
 		Engine.Wait (1.1f);
 		Assert.NotNull (Play.O ("GUI_GameOver"));
+		Play.Start (true);
+		Assert.Equal ("resume_blank", Play.Texture ("Resume"));
 	}
 
 	[Fact]
@@ -277,6 +280,12 @@ public class JobTests
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		Assert.EndsWith ("animation ShowStageSelect", Play.Shows ("GUI_StageSelect"));
 		Assert.Equal (1f, Time.timeScale);
+		Play.Click ("Stage1Button", "Stage 1", "Level 1", "PlayButton");
+		Engine.Wait (1.2f);
+		Play.Click ("PauseButton");
+		Assert.False (Music.isPlaying);
+		Play.Click ("Resume");
+		Assert.True (Music.isPlaying);
 	}
 
 	[Fact]
@@ -340,7 +349,7 @@ public class JobTests
 		Play.Start ();
 		Assert.Contains ("banner hidden", Engine.Show ());
 		string log = Play.Log (delegate {
-			for (int i = 0; i < 4; i++) {
+			for (int i = 0; i < 16; i++) {
 				Play.Enter ("1-01");
 				Play.Click ("PauseButton", "MainMenu");
 			}
@@ -348,6 +357,7 @@ public class JobTests
 		Assert.Contains ("banner shown", Engine.Show ());
 		Assert.StartsWith ("dont show int", log.Substring (log.IndexOf ("show int") - 5));
 		Assert.Contains ("show interstitial", log);
+		Assert.Contains ("dont show int", string.Join (",", log.Split ('\n').Where (l => l.Contains ("show int")).Skip (4)));
 	}
 
 	[Fact]

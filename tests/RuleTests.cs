@@ -218,9 +218,10 @@ public class RuleTests
 		Assert.Equal ("paddle_normal", Play.Sprite ("paddle"));
 		Assert.Equal (new[] { "icon_grow", "icon_bar", "icon_magnet", "icon_empty" }, Slots ());
 		Engine.Wait (5);
-		Assert.Null (Play.O ("protectionBar(Clone)"));
+		Assert.EndsWith ("animation removeBar", Play.Shows ("protectionBar(Clone)"));
 		Assert.Equal (new[] { "icon_grow", "icon_magnet", "icon_empty", "icon_empty" }, Slots ());
 		Engine.Wait (2.4f);
+		Assert.Null (Play.O ("protectionBar(Clone)"));
 		Assert.InRange (Play.O ("paddle").transform.localScale.x, 1.45f, 1.65f);
 		Assert.Equal (new[] { "icon_magnet", "icon_empty", "icon_empty", "icon_empty" }, Slots ());
 		Engine.Wait (3);

@@ -245,7 +245,7 @@ public class LevelManagerScript : MonoBehaviour {
 	
 	void FireGun(Vector3 origin)  {
 		GameObject FX = (GameObject)Instantiate(Laser_FX,new Vector3(origin.x,origin.y+1,origin.z),
-									new Quaternion(0,0,0,0));
+									Quaternion.identity);
 		FX.name = "projectile";
 	}
 	
@@ -256,7 +256,7 @@ public class LevelManagerScript : MonoBehaviour {
 		GameObject bar = GameObject.FindGameObjectWithTag("protectionBar");
 		if( bar )  { 
 			bar.animation.Play("removeBar");
-			Destroy(bar);
+			Destroy(bar, bar.animation["removeBar"].length);
 		}
 	}
 	
@@ -369,7 +369,7 @@ public class LevelManagerScript : MonoBehaviour {
 		Vector3 startPoint = new Vector3(startPos.x,startPos.y+(beamHeight/2),0);   //for some reason, the sprite must be scaled then moved not the other way around or it wont match up correctly.
 		
 		//draw lightning Beam
-		GameObject Beam = (GameObject)Instantiate(Lightning_FX,startPoint,new Quaternion(0,0,0,0));
+		GameObject Beam = (GameObject)Instantiate(Lightning_FX,startPoint,Quaternion.identity);
 		Beam.transform.localScale = beamDimentions;
 
 		GameObject.FindGameObjectWithTag("paddle").GetComponent<PaddleScript>().ChangeToNormalPaddle();  //lightning gun has a prepower where a beam fires first then switches to a gun.

@@ -39,6 +39,7 @@ namespace UnityEngine
 		float playedAt;
 
 		public bool isPlaying { get { return last != null && Time.time - playedAt < clipLength; } }
+		public AnimationState this[string name] { get { return new AnimationState { length = clipLength }; } }
 
 		public void Play (string animation)
 		{
@@ -47,6 +48,11 @@ namespace UnityEngine
 		}
 
 		internal override string Describe () { return last == null ? null : "animation " + last; }
+	}
+
+	public class AnimationState
+	{
+		public float length;
 	}
 
 	// A trigger may carry an event: the method that it sends to its object when it plays, as an animation clip does.

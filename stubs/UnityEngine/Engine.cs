@@ -22,6 +22,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> toStart = new List<MonoBehaviour> ();
 		static int startInsert = -1;
 		static List<Object> toDestroy = new List<Object> ();
+		static List<KeyValuePair<float, Object>> toDestroyAt = new List<KeyValuePair<float, Object>> ();
 		static int levelToLoad = -1;
 		static List<Routine> routines = new List<Routine> ();
 		static int frameCount;
@@ -59,7 +60,7 @@ namespace UnityEngine
 		public static void Start (string scene)
 		{
 			foreach (GameObject go in objects.ToList ()) DestroyNow (go);
-			toStart.Clear (); toDestroy.Clear (); routines.Clear (); labels.Clear ();
+			toStart.Clear (); toDestroy.Clear (); toDestroyAt.Clear (); routines.Clear (); labels.Clear ();
 			Input.axes.Clear (); Input.buttonsDown.Clear ();
 			Input.mouseDown = Input.mouseUp = false;
 			Time.time = Time.deltaTime = 0;
@@ -91,6 +92,10 @@ namespace UnityEngine
 			Input.buttonsDown.Clear ();
 			Input.mouseDown = Input.mouseUp = false;
 			clickedLabel = null;
+			foreach (KeyValuePair<float, Object> p in toDestroyAt.Where (p => p.Key <= Time.time + 1E-04f).ToList ()) {
+				toDestroyAt.Remove (p);
+				toDestroy.Add (p.Value);
+			}
 			while (toDestroy.Count > 0) {
 				Object o = toDestroy[0];
 				toDestroy.RemoveAt (0);
@@ -223,6 +228,7 @@ namespace UnityEngine
 
 		internal static void LoadLater (int index) { levelToLoad = index; }
 		internal static void DestroyLater (Object o) { toDestroy.Add (o); }
+		internal static void DestroyLater (Object o, float t) { toDestroyAt.Add (new KeyValuePair<float, Object> (Time.time + t, o)); }
 
 		static void Build (string scene)
 		{

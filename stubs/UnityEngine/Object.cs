@@ -36,6 +36,7 @@ namespace UnityEngine
 		}
 
 		public static void Destroy (Object obj) { Engine.DestroyLater (obj); }
+		public static void Destroy (Object obj, float t) { Engine.DestroyLater (obj, t); }
 
 		public static void DontDestroyOnLoad (Object target)
 		{

@@ -45,6 +45,7 @@ public class AdsManager : MonoBehaviour {
 		if(adCounter>= adInt || timeSinceInt>=300){
 			print ("show interstitial");
 			timeSinceInt = 0;
+			adCounter = 0;
 			AdBuddizBinding.ShowAd();
 		
 		}else{
@@ -61,7 +62,11 @@ public class AdsManager : MonoBehaviour {
 
 	void CreateBanner(){
 
+		#if UNITY_IPHONE
+		string adUnitId = IOS_BANNER_UNIT_ID;
+		#else
 		string adUnitId = ANDROID_BANNER_UNIT_ID;
+		#endif
 
 		// Create a 320x50 banner at the top of the screen.
 		bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);

@@ -25,6 +25,7 @@ public class PaddleScript : MonoBehaviour {
     private AttachedBall attachedBall = new AttachedBall();
     
     private bool bIsStickyPaddle = false, bIsLargePaddle = false;
+    private float dTargetSize;
     
     public AudioClip[] soundEffects;
     
@@ -69,6 +70,18 @@ public class PaddleScript : MonoBehaviour {
     }
 	
     // Update is called once per frame
+	void Update () {
+		if (Time.timeScale == 0)
+			return;
+		if (attachedBalls.Count > 0 && Input.GetButtonDown("LaunchBall"))
+			LaunchBall ();
+		
+		if (Input.GetButtonDown ("LaunchBall"))
+		{
+			LM.PressedActionKey();
+		}
+	}
+
 	protected virtual void FixedUpdate () {
         //Move user character
 		transform.Translate (paddleSpeed * Time.deltaTime * Input.GetAxis("Horizontal"), 0, 0);   
@@ -109,14 +122,6 @@ public class PaddleScript : MonoBehaviour {
                     ball.Ball.transform.position = new Vector2(this.transform.position.x + ball.Position, ball.Ball.transform.position.y);
             }
         }
-		
-		if (attachedBalls.Count > 0 && Input.GetButtonDown("LaunchBall"))
-			LaunchBall ();
-		
-		if (Input.GetButtonDown ("LaunchBall"))
-		{
-			LM.PressedActionKey();
-		}
 	}
 
     public void LaunchBall()
@@ -298,6 +303,7 @@ public class PaddleScript : MonoBehaviour {
 	//this has the code for the paddle growing when the grow paddle powerup is touched
     public void GrowPaddle(float size)
     {
+		dTargetSize = size;
 		StartCoroutine(C_GrowPaddle(size, .7f));
 		if(size == dPaddleSize)
 		{
@@ -316,12 +322,14 @@ public class PaddleScript : MonoBehaviour {
 		if (gameObject.transform.localScale.x < growSize ){  //grow paddle
 			while(gameObject.transform.localScale.x < growSize ) {
 				yield return StartCoroutine(Delay(.01f));
+				if (growSize != dTargetSize) yield break;
 				gameObject.transform.localScale += new Vector3(.1f, 0, 0);
 			}
 		}
 		else if(gameObject.transform.localScale.x  > growSize ) {  //shrink paddle
 			while(gameObject.transform.localScale.x  > growSize ) {
 				yield return StartCoroutine(Delay(.01f));
+				if (growSize != dTargetSize) yield break;
 				gameObject.transform.localScale += new Vector3(-.1f, 0, 0);
 			}
 		}

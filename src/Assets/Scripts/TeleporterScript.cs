@@ -10,6 +10,7 @@ public class TeleporterScript : MonoBehaviour {
         if (!wormHole)
         {
             Debug.Log("you forgot to connect wormHole Particle to teleporter In/Out prefab");
+            return;
         }
         GameObject temp = (GameObject)Instantiate(wormHole, transform.position, Quaternion.Euler(-90, 0, 0));
 	}

@@ -25,7 +25,7 @@ public class LoadLevelGUIScript : MonoBehaviour {
 	}
 	
 	void LoadLevel(int levelNumber) {
-		Application.LoadLevel("1-0" + levelNumber);
+		Application.LoadLevel("1-" + levelNumber.ToString().PadLeft(2,'0'));
 		
 	}
 }

@@ -165,6 +165,7 @@ public class GameManagerScript : MonoBehaviour {
 			bLevelIsActive = false;
 			if (bGameIsPaused){
 				bGameIsPaused = false;
+				bMusicIsPaused = false;
 				Time.timeScale = 1.0f;
 			}
 			bHasNotLoadedLevel = true;
@@ -273,6 +274,7 @@ public class GameManagerScript : MonoBehaviour {
 	public void ClearSaveGame()
 	{
 		S_exists = false;
+		PlayerPrefs.SetInt ("S_exists", 0);
 		S_level = S_stage = string.Empty;
 		S_lives = S_score = 0;
 	}

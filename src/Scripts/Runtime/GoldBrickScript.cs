@@ -18,7 +18,6 @@ public class GoldBrickScript : BrickScript {
 		if (unhit) {
 			unhit = false;
 			hitPoints--;
-			TryPowerUp ();
 			if(hitPoints <= 0) {
 					TryPowerUp();
 					StartCoroutine(L_PlaySound(goldBreak));

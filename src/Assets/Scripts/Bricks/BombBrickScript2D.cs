@@ -112,7 +112,7 @@ public class BombBrickScript2D : BrickScript
 		#endregion
 		
 		
-		rayHitInfo 										= Physics2D.Raycast(rightRayPosit, rightRayPosit, brickLength, mask);
+		rayHitInfo 										= Physics2D.Raycast(rightRayPosit, rightRayPosit, 0.1f, mask);
 		
 		if (rayHitInfo.transform != null)
 		{

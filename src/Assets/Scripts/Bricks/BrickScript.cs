@@ -65,7 +65,9 @@ public class BrickScript : MonoBehaviour {
 
 	//blown up by a bomb
 	public void BlowUp() {
-		TryPowerUp();
+		if(!bIsDead) {
+			TryPowerUp();
+		}
 		Die();
 	}
 
