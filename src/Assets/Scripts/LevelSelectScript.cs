@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class LevelSelectScript : MonoBehaviour
 {
@@ -44,7 +43,6 @@ public class LevelSelectScript : MonoBehaviour
         string s = gameManagerScript.GetCurrentStage();
         L_Banner.GetComponent<SpriteRenderer>().sprite = stages[int.Parse(s)-1];
     }
-    static Dictionary<string, int> dm;
     
 	// Update is called once per frame
 	void Update () {

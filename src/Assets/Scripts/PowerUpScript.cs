@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
     public class PowerUpScript : MonoBehaviour
     {
@@ -30,8 +29,6 @@ using System.Collections.Generic;
 		private GameManagerScript gameManagerScript;
 		private float maxSpeed = 4.5f;
         public GameObject FlyText;
-        private static Dictionary<string, int> dp;
-        private static Dictionary<string, int> dq;
 
 		// Use this for initialization
         void Start()
