@@ -26,7 +26,7 @@ public class BallScript : MonoBehaviour {
 	}
 	
 	void Update () {
-		ballVelocity = ((Vector3)rigidbody2D.velocity);
+		ballVelocity = rigidbody2D.velocity;
 
 		if(ballVelocity.y< minVerticalVelocity && ballVelocity.y>0){
 			gameObject.rigidbody2D.AddForce(new Vector2(0f,0.03f));
@@ -45,7 +45,7 @@ public class BallScript : MonoBehaviour {
 		//limit max speed to 15, min to 12
 		if(rigidbody2D.velocity.magnitude>0)
 		{
-			float speed = Vector3.Magnitude(((Vector3)rigidbody2D.velocity));
+			float speed = Vector3.Magnitude(rigidbody2D.velocity);
 			if (speed > maxSpeed)
 			{
 				float brake = speed / maxSpeed;

@@ -63,7 +63,7 @@ public class BombBrickScript2D : BrickScript
 		LevelManagerScript levelManager = GameObject.Find("LevelManager").GetComponent<LevelManagerScript>(); 
 		StartCoroutine(PlaySoundEffect());
 		
-		Vector2 brickPosition = (Vector2)gameObject.transform.position;
+		Vector2 brickPosition = gameObject.transform.position;
 		Vector2 leftRayPosit							= new Vector2((brickPosition.x - brickLength), brickPosition.y);
 		Vector2 rightRayPosit							= new Vector2((brickPosition.x + brickLength), brickPosition.y);
 		Vector2 topRayPosit								= new Vector2(brickPosition.x, brickPosition.y + dBrickHeight);
