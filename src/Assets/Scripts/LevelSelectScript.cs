@@ -145,7 +145,6 @@ public class LevelSelectScript : MonoBehaviour
 
     public void PressedSection(string sectionName) 
     {
-        string s = gameManagerScript.GetCurrentStage() + "-" + (1 + (5 * (int.Parse(sectionName) - 1))).ToString().PadLeft(2, '0');
         gameManagerScript.SetCurrentSection(sectionName);
         ShowLevelSelect();
     }

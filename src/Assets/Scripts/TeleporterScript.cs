@@ -12,7 +12,7 @@ public class TeleporterScript : MonoBehaviour {
             Debug.Log("you forgot to connect wormHole Particle to teleporter In/Out prefab");
             return;
         }
-        GameObject temp = (GameObject)Instantiate(wormHole, transform.position, Quaternion.Euler(-90, 0, 0));
+        Instantiate(wormHole, transform.position, Quaternion.Euler(-90, 0, 0));
 	}
     public Transform exit;
     private static Transform last;

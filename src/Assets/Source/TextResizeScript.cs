@@ -25,9 +25,7 @@ public class TextResizeScript : MonoBehaviour {
 		float ratio = defaultScreenHeight / textHeight;
 		float newHeight = screenHeight / ratio;
 
-		int temp = (int)newHeight;
-
-		myGUIText.fontSize = temp + 1;
+		myGUIText.fontSize = (int)newHeight + 1;
 
 	}
 

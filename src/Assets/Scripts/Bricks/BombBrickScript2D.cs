@@ -60,7 +60,6 @@ public class BombBrickScript2D : BrickScript
 		bWillExpload = true;
 		exploadCount++;
 		Instantiate(bombExplosion, transform.position, transform.rotation);
-		LevelManagerScript levelManager = GameObject.Find("LevelManager").GetComponent<LevelManagerScript>(); 
 		StartCoroutine(PlaySoundEffect());
 		
 		Vector2 brickPosition = gameObject.transform.position;

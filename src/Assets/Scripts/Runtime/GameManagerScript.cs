@@ -475,8 +475,7 @@ public class GameManagerScript : MonoBehaviour {
 	}
 
 	public string GetCurrentLevel() {
-		string s = Application.loadedLevelName;
-		return s;
+		return Application.loadedLevelName;
 	}
 
 	public int GetCurrentLives() {
