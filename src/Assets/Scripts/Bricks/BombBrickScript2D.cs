@@ -67,11 +67,11 @@ public class BombBrickScript2D : BrickScript
 		Vector2 rightRayPosit							= new Vector2((brickPosition.x + brickLength), brickPosition.y);
 		Vector2 topRayPosit								= new Vector2(brickPosition.x, brickPosition.y + dBrickHeight);
 		Vector2 bottomRayPosit							= new Vector2(brickPosition.x, brickPosition.y - dBrickHeight);
-		Vector2 topLeftRayPosit							= new Vector2((brickPosition.x - brickLength), 
+		Vector2 bottomLeftRayPosit						= new Vector2((brickPosition.x - brickLength), 
 		                                             brickPosition.y - dBrickHeight);			// diagonals
 		Vector2 bottomRightRayPosit						= new Vector2((brickPosition.x + brickLength),
 		                                             brickPosition.y - dBrickHeight);
-		Vector2 bottomLeftRayPosit						= new Vector2((brickPosition.x - brickLength),
+		Vector2 topLeftRayPosit							= new Vector2((brickPosition.x - brickLength),
 		                                             brickPosition.y + dBrickHeight);
 		Vector2 topRightRayPosit						= new Vector2((brickPosition.x + brickLength),
 		                                             brickPosition.y + dBrickHeight);
@@ -197,7 +197,7 @@ public class BombBrickScript2D : BrickScript
 			}
 		}
 
-		rayHitInfo 									= Physics2D.Raycast(bottomLeftRayPosit, bottomLeftRayPosit,
+		rayHitInfo 									= Physics2D.Raycast(topLeftRayPosit, topLeftRayPosit,
 		                                                                0.1f, mask);
 										
 		if (rayHitInfo.transform != null)
@@ -252,7 +252,7 @@ public class BombBrickScript2D : BrickScript
 			}
 		}
 		
-		rayHitInfo 									= Physics2D.Raycast(topLeftRayPosit, topLeftRayPosit,0.1f,
+		rayHitInfo 									= Physics2D.Raycast(bottomLeftRayPosit, bottomLeftRayPosit,0.1f,
 		                                                                mask);
 										
 		if (rayHitInfo.transform != null)
