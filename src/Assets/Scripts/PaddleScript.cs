@@ -198,13 +198,13 @@ public class PaddleScript : MonoBehaviour {
             {
                 float contactPosition = other.transform.position.x - this.gameObject.transform.position.x;  //this finds the position that the ball hits the paddle
 
-                AttachedBall TemperAttachedBall = new AttachedBall();
+                AttachedBall TempAttachedBall = new AttachedBall();
 
                 other.gameObject.rigidbody2D.isKinematic = true;
-                TemperAttachedBall.Ball = other.gameObject;
-                TemperAttachedBall.SetPosition(contactPosition);
-                attachedBalls.Add(TemperAttachedBall);
-                TemperAttachedBall.Ball.rigidbody2D.transform.position = new Vector2(TemperAttachedBall.Ball.rigidbody2D.transform.position.x, dPaddlePositionY + dBallPositionY);
+                TempAttachedBall.Ball = other.gameObject;
+                TempAttachedBall.SetPosition(contactPosition);
+                attachedBalls.Add(TempAttachedBall);
+                TempAttachedBall.Ball.rigidbody2D.transform.position = new Vector2(TempAttachedBall.Ball.rigidbody2D.transform.position.x, dPaddlePositionY + dBallPositionY);
             }
 		}
 		else
@@ -234,12 +234,12 @@ public class PaddleScript : MonoBehaviour {
                 numBalls++;
                 GameObject ExtraBall = (GameObject)Instantiate(ballPrefab);
                 ExtraBall.transform.position = ExtraBall.transform.position + new Vector3(0, dPaddlePositionY + dBallPositionY, 0);
-                AttachedBall TemperAttachedBall = new AttachedBall();
-                TemperAttachedBall.SetPosition(0.0f);
-                TemperAttachedBall.Ball = ExtraBall;
-                TemperAttachedBall.Ball.rigidbody2D.isKinematic = true;
-                TemperAttachedBall.Ball.name = "ball";
-                attachedBalls.Add(TemperAttachedBall);
+                AttachedBall TempAttachedBall = new AttachedBall();
+                TempAttachedBall.SetPosition(0.0f);
+                TempAttachedBall.Ball = ExtraBall;
+                TempAttachedBall.Ball.rigidbody2D.isKinematic = true;
+                TempAttachedBall.Ball.name = "ball";
+                attachedBalls.Add(TempAttachedBall);
 
                 for (int i = 0; i < number; i++)
                 {
@@ -255,12 +255,12 @@ public class PaddleScript : MonoBehaviour {
                     numBalls++;
                     ExtraBall = (GameObject)Instantiate(ballPrefab);
                     ExtraBall.transform.position = ExtraBall.transform.position + new Vector3(0, dPaddlePositionY + dBallPositionY, 0);
-                    TemperAttachedBall = new AttachedBall();
-                    TemperAttachedBall.SetPosition(contactPosition);
-                    TemperAttachedBall.Ball = ExtraBall;
-                    TemperAttachedBall.Ball.rigidbody2D.isKinematic = true;
-                    TemperAttachedBall.Ball.name = "ball";
-                    attachedBalls.Add(TemperAttachedBall);
+                    TempAttachedBall = new AttachedBall();
+                    TempAttachedBall.SetPosition(contactPosition);
+                    TempAttachedBall.Ball = ExtraBall;
+                    TempAttachedBall.Ball.rigidbody2D.isKinematic = true;
+                    TempAttachedBall.Ball.name = "ball";
+                    attachedBalls.Add(TempAttachedBall);
                 }
             }
             else //dropping balls instead
@@ -277,12 +277,12 @@ public class PaddleScript : MonoBehaviour {
                     {
                         numBalls++;
                         GameObject ExtraBall = (GameObject)Instantiate(ballPrefab, ballPosition, Quaternion.identity);
-                        AttachedBall TemperAttachedBall = new AttachedBall();
-                        TemperAttachedBall.SetPosition(0.0f);
-                        TemperAttachedBall.Ball = ExtraBall;
-                        TemperAttachedBall.Ball.name = "ball";
-                        TemperAttachedBall.Ball.rigidbody2D.isKinematic = false;
-                        TemperAttachedBall.Ball.rigidbody2D.AddForce(new Vector2(Mathf.Cos(Mathf.PI * dAngle / 180.0f) * 10, Mathf.Sin(Mathf.PI * dAngle / 180.0f) * 10));
+                        AttachedBall TempAttachedBall = new AttachedBall();
+                        TempAttachedBall.SetPosition(0.0f);
+                        TempAttachedBall.Ball = ExtraBall;
+                        TempAttachedBall.Ball.name = "ball";
+                        TempAttachedBall.Ball.rigidbody2D.isKinematic = false;
+                        TempAttachedBall.Ball.rigidbody2D.AddForce(new Vector2(Mathf.Cos(Mathf.PI * dAngle / 180.0f) * 10, Mathf.Sin(Mathf.PI * dAngle / 180.0f) * 10));
                         dAngle += dAngleState;
                     }
                 }
@@ -346,12 +346,12 @@ public class PaddleScript : MonoBehaviour {
                 yield return StartCoroutine(Delay(0.03f));
                 numBalls++;
                 GameObject ExtraBall = (GameObject)Instantiate(ballPrefab, ballPosition, Quaternion.identity);
-                AttachedBall TemperAttachedBall = new AttachedBall();
-                TemperAttachedBall.SetPosition(0.0f);
-                TemperAttachedBall.Ball = ExtraBall;
-                TemperAttachedBall.Ball.name = "ball";
-                TemperAttachedBall.Ball.rigidbody2D.isKinematic = false;
-                TemperAttachedBall.Ball.rigidbody2D.AddForce(ballVelocity);
+                AttachedBall TempAttachedBall = new AttachedBall();
+                TempAttachedBall.SetPosition(0.0f);
+                TempAttachedBall.Ball = ExtraBall;
+                TempAttachedBall.Ball.name = "ball";
+                TempAttachedBall.Ball.rigidbody2D.isKinematic = false;
+                TempAttachedBall.Ball.rigidbody2D.AddForce(ballVelocity);
             }
             else
             {
