@@ -60,7 +60,7 @@ public class PowerListScript : MonoBehaviour {
 			{
 				SpriteRenderer slot = slots[location].GetComponent<SpriteRenderer>(); //otherwise, when we find a spot, set it
 				slot.sprite = icons[powerupID];
-				slotEnabled[location].Sett(true,powerupID);
+				slotEnabled[location].Set(true,powerupID);
 			}
 			catch
 			{
@@ -106,14 +106,14 @@ public class PowerListScript : MonoBehaviour {
 				{
 					nullSlot.sprite = icons[4];
 				}
-                slotEnabled[i].Sett(slotEnabled[i + 1].GetState(), slotEnabled[i+1].GetID());
+                slotEnabled[i].Set(slotEnabled[i + 1].GetState(), slotEnabled[i+1].GetID());
             }
             
             //nullify from the back.
             SpriteRenderer nullSlot2 = slots[3].GetComponent<SpriteRenderer>();
             nullSlot2.sprite = icons[4];
 
-            slotEnabled[3].Sett(false,-1);
+            slotEnabled[3].Set(false,-1);
         }
     }
 
@@ -133,7 +133,7 @@ public class PowerListScript : MonoBehaviour {
 		}
 
 		public int GetID() {return ID;}
-		public void Sett(bool state,int powerupID){enabled = state; ID = powerupID;}
+		public void Set(bool state,int powerupID){enabled = state; ID = powerupID;}
 
 		public void Enable() {enabled = true;}
 		public bool GetState() {return enabled;}
